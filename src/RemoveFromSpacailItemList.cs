@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class RemoveFromSpacailItemList : MonoBehaviour 
+{
+    bool isFirstCollistionFinished;
+	// Use this for initialization
+	void Start () 
+    {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+	void OnCollisionEnter(Collision collision)
+	{
+        // On any collision, removes this object from SpacialItemSpawner's list if it is there.
+        if (!isFirstCollistionFinished && SpacialItemSpawner.Instance.ItemsInList.Exists(m=>m==gameObject))
+        {
+            SpacialItemSpawner.Instance.ItemsInList.Remove(gameObject);
+        }
+    }
+}
