@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MyRandomSystemTests : SceneTest
+{
+	[Fact]
+	public void NumberHelpersKeepTheirRulesAndAnEmptyRangeGivesItsEnd()
+	{
+		Assert.Equal(4, MyRandomSystem.GetRandomNumber(4, 4));
+		Assert.Equal(2.5f, MyRandomSystem.GetRandomNumber(2.5f, 2.5f));
+		Assert.Equal(4, MyRandomSystem.GetRandomNumber(4, 4, "same"));
+		Assert.Equal(4, MyRandomSystem.GetRandomNumber(4, 4, 1, "same"));
+		List<int> plain = Enumerable.Range(0, 30).Select(i => MyRandomSystem.GetRandomNumber(0, 3)).ToList();
+		List<int> named = Enumerable.Range(0, 30).Select(i => MyRandomSystem.GetRandomNumber(0, 3, "lane")).ToList();
+		List<float> split = MyRandomSystem.GetRandomNoList(0, 1, 30);
+		Assert.All(plain.Zip(plain.Skip(1)).Concat(named.Zip(named.Skip(1))), p => Assert.NotEqual(p.First, p.Second));
+		Assert.All(split.Zip(split.Skip(1)), p => Assert.NotEqual(p.First, p.Second));
+		Assert.All(plain.Concat(named), v => Assert.InRange(v, 0, 2));
+
+		List<int> noRepeat = Enumerable.Range(0, 30).Select(i => MyRandomSystem.GetRandomNumber(0, 2, 0, "row")).ToList();
+		Assert.All(noRepeat.Zip(noRepeat.Skip(1)), p => Assert.NotEqual(p.First, p.Second));
+		Assert.Contains(7, Enumerable.Range(0, 4).Select(i => MyRandomSystem.GetRandomNumber(0, 100, 5, "req", 7, 3)));
+
+		List<int> unique = MyRandomSystem.GetUniqueRandomInRange(0, 5, 3);
+		Assert.Equal(3, unique.Distinct().Count());
+		Assert.Empty(MyRandomSystem.GetUniqueRandomInRange(0, 2, 3));
+		Assert.Equal(new[] { 0, 1, 2, 0 }, Enumerable.Range(0, 4).Select(i => MyRandomSystem.SequenceNext(0, 3, "seq")));
+
+		MyRandomSystem.setFlotValue(1, "speed");
+		MyRandomSystem.setFlotValue(2, "speed");
+		Assert.Equal(2, MyRandomSystem.getFloatValue("speed"));
+		Assert.Equal(0, MyRandomSystem.getFloatValue("unknown"));
+		MyRandomSystem.RandomRest();
+		Assert.Equal(0, MyRandomSystem.getFloatValue("speed"));
+	}
+
+	[Fact]
+	public void GetFrequentPicksEachBandUntilItsMaxCanSpawnAndThenStillReturns()
+	{
+		MyRandomSystem system = Engine.Load<MyRandomSystem>("Random", r => r.RandomSettings = System.Enum.GetValues<enumSpawnFrequent>()
+			.Select(f => new clsRandomSettings { requency = f, LevelNo = 1, MaxCanSpawn = 1 }).ToList());
+		Engine.Frame();
+		List<enumSpawnFrequent> picked = Enumerable.Range(0, 5).Select(i => MyRandomSystem.getFrequent(1)).ToList();
+		Assert.Equal(5, picked.Distinct().Count());
+		MyRandomSystem.getFrequent(1);
+		Assert.Equal(0, MyRandomSystem.LoopCount);
+
+		system.RandomSettings.ForEach(s => { s.MaxCanSpawn = -1; s.nextDelay = 3; });
+		MyRandomSystem.RandomRest();
+		enumSpawnFrequent first = MyRandomSystem.getFrequent(1);
+		Assert.NotEqual(first, MyRandomSystem.getFrequent(1));
+		Assert.Equal(enumSpawnFrequent.Rare, MyRandomSystem.getFrequentRow(5));
+	}
+}
