@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,7 +21,7 @@ public class ObjectsTests : SceneTest
 	[Fact]
 	public void BirdCriesOnItsIntervalWhileSoundsAreOnFlagsFallingAndFreezesOnLanding()
 	{
-		Bird bird = Engine.Load<Bird>("Bird", b => { b.minInterval = b.maxIntercal = 1; b.Clip = new AudioClip { name = "cry" }; });
+		Bird bird = Engine.Load<Bird>("Bird", b => { b.minInterval = b.maxIntercal = 1; b.Clip = Clip("cry"); });
 		AudioSource audio = bird.gameObject.AddComponent<AudioSource>();
 		Animator animator = bird.gameObject.AddComponent<Animator>();
 		Rigidbody body = bird.gameObject.AddComponent<Rigidbody>();
@@ -117,7 +116,7 @@ public class ObjectsTests : SceneTest
 	{
 		GameObject particle = Engine.Prefab("Sparkle");
 		AudioSource speaker = new GameObject("Speaker").AddComponent<AudioSource>();
-		ItemsAttribute item = Engine.Load<ItemsAttribute>("Apple", i => { i.Partical = particle; i.FallSound = new AudioClip { name = "fall" }; });
+		ItemsAttribute item = Engine.Load<ItemsAttribute>("Apple", i => { i.Partical = particle; i.FallSound = Clip("fall"); });
 		item.gameObject.AddComponent<Collider>();
 		Rigidbody body = item.gameObject.AddComponent<Rigidbody>();
 		body.useGravity = false;
@@ -127,7 +126,7 @@ public class ObjectsTests : SceneTest
 		Engine.Frame();
 		Assert.Equal(2, body.velocity.z, 3);
 		Assert.InRange(body.velocity.y, 0, 2);
-		Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.gameObject.name == "Sparkle");
+		Assert.Equal(1, Count("Sparkle"));
 
 		GameObject ground = Solid("Ground");
 		Engine.Collide(item.gameObject, ground);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,10 @@ public abstract class SceneTest
 		MyRandomSystem.RandomRest();
 		UnityEngine.Random.InitState(7);
 	}
+
+	protected static AudioClip Clip(string name) => new AudioClip { name = name };
+
+	protected static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.gameObject.name == name);
 
 	protected static GameObject Solid(string name)
 	{
