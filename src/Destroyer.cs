@@ -6,11 +6,10 @@ public class Destroyer : MonoBehaviour
 	void OnCollisionEnter(Collision collision)
 	{
 
-		ItemsAttribute item = transform.GetComponent<ItemsAttribute> ();
+		ItemsAttribute item = collision.collider.GetComponent<ItemsAttribute> ();
 		if (item != null) 
 		{
-			// The missed message is read from this object's own ItemsAttribute, while the object
-			// that hit it is the one destroyed.
+			// The missed message is read from the object that hit the ground, the one destroyed.
 			if(item.messageMissed!=string.Empty)
 			{
 				MyEventDelegate.FlashScoreMessage(item.messageMissed);

@@ -109,6 +109,7 @@ public class GUIUpdate : MonoBehaviour
         // Shows the running total against the target, for example "12 / 50".
         CollectedCoins.text = SpawnManager.instance.totlCoinSoFarCollected.ToString() + " / " + SpawnManager.instance.CoinsToCollect.ToString();
         Partical.SetActive(true);
+        StartCoroutine(DeactivatePartical());
 	}
 	
 	IEnumerator DeactivatePartical()

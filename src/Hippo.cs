@@ -85,9 +85,9 @@ public class Hippo : MonoBehaviour {
 		if(PlayerPrefs.GetInt("SoundsActive",1)==1)
 		{
 			GetComponent<AudioSource>().PlayOneShot(JumpSound);
-			// Inside the sound check, so the item is granted only when SoundsActive is 1.
-			MyEventDelegate.ItemGain(5);
 		}
+		// Granted whatever the sound setting.
+		MyEventDelegate.ItemGain(5);
 	}
 
 	IEnumerator startMoving(){

@@ -45,8 +45,8 @@ public class ItemsCollecter : MonoBehaviour
             {
             MyEventDelegate.FlashScoreMessage(Attribute.messageCollected); 
 			}
-			// Collect sounds depend on MusicActive, not SoundsActive.
-			if (PlayerPrefs.GetInt("MusicActive",1)==1 && Attribute.CollectSound)
+			// Collect sounds follow SoundsActive, as every other sound effect does.
+			if (PlayerPrefs.GetInt("SoundsActive",1)==1 && Attribute.CollectSound)
 			{
 				AudioClip c  =Attribute.CollectSound;
 				GetComponent<AudioSource>().PlayOneShot(c);
@@ -59,7 +59,7 @@ public class ItemsCollecter : MonoBehaviour
 			this.RainCoins(collision.collider.GetComponent<RainCoins>().numberOfCoins);
 		}
 
-		if (AuClip && PlayerPrefs.GetInt("MusicActive",1) == 1)
+		if (AuClip && PlayerPrefs.GetInt("SoundsActive",1) == 1)
 		{
 			GetComponent<AudioSource>().PlayOneShot(AuClip);
 		}

@@ -12,6 +12,7 @@ public class GameTests : SceneTest
 	SpawnManager manager;
 	ItemsCollecter basket;
 	UILabel coins, collected, apples;
+	GameObject particle;
 
 	static GameObject Point(float x)
 	{
@@ -29,7 +30,7 @@ public class GameTests : SceneTest
 		coins = new GameObject("Coins").AddComponent<UILabel>();
 		collected = new GameObject("Collected").AddComponent<UILabel>();
 		apples = new GameObject("Apples").AddComponent<UILabel>();
-		Engine.Load<GUIUpdate>("HUD", h => { h.CurrentCoinsLable = coins; h.CollectedCoins = collected; h.ItemsList.Add(apples); h.Partical = new GameObject("CoinParticle"); });
+		Engine.Load<GUIUpdate>("HUD", h => { h.CurrentCoinsLable = coins; h.CollectedCoins = collected; h.ItemsList.Add(apples); h.Partical = particle = new GameObject("CoinParticle"); });
 		basket = Engine.Load<ItemsCollecter>("Basket", b => { b.ScoreFlash = new GameObject("ScoreFlash"); b.SF2 = new GameObject("SF2"); b.AuClip = Clip("basket"); b.Coins = Engine.Prefab("Coin"); });
 		basket.gameObject.AddComponent<AudioSource>();
 		basket.gameObject.AddComponent<Collider>();
@@ -49,6 +50,7 @@ public class GameTests : SceneTest
 	public void CaughtItemReachesTheTotalsHudAndFlashAndEveryCaughtObjectIsCountedAndDestroyed()
 	{
 		Level();
+		PlayerPrefs.SetInt("MusicActive", 0);
 		ItemsAttribute apple = Item("Apple", 3, "Yum");
 		Engine.Collide(basket.gameObject, apple.gameObject);
 		Assert.Equal(3, manager.totlCoinSoFarCollected);
@@ -61,10 +63,14 @@ public class GameTests : SceneTest
 		Engine.Frame();
 		Assert.False(apple);
 		Assert.Equal("Apple    1/2", apples.text);
+		Assert.True(particle.activeSelf);
+		Engine.Run(2);
+		Assert.False(particle.activeSelf);
 
 		GameObject bird = Solid("Bird"), diamond = Solid("Diamond");
 		bird.tag = "Bird";
 		diamond.tag = "diamond";
+		PlayerPrefs.SetInt("SoundsActive", 0);
 		Engine.Collide(basket.gameObject, bird);
 		Engine.Collide(basket.gameObject, diamond);
 		Engine.Frame();
@@ -74,6 +80,57 @@ public class GameTests : SceneTest
 		Assert.Equal(1, basket.DimaonCount);
 		Assert.Equal(1, manager.collectedItems.Find(c => c.tag == "Bird").Count);
 		Assert.Equal(3, manager.totlCoinSoFarCollected);
+		Assert.Equal(2, basket.GetComponent<AudioSource>().played.Count);
+	}
+
+	[Fact]
+	public void GroundDestroysWhatHitsItAndFlashesThatItemsMissedMessage()
+	{
+		Level();
+		GameObject ground = Solid("Ground");
+		ground.AddComponent<Destroyer>();
+		ItemsAttribute apple = Item("Apple", 1), plain = Item("Apple", 1);
+		apple.messageMissed = "Missed!";
+		Engine.Collide(ground, apple.gameObject);
+		Engine.Collide(ground, plain.gameObject);
+		Engine.Frame();
+		Assert.Equal(new[] { "Missed!" }, ScoreFlash.pushed);
+		Assert.False(apple);
+		Assert.False(plain);
+	}
+
+	[Fact]
+	public void HippoLandingShakesEveryCameraThenRollsAndGrantsFiveCoinsWithSoundsOffToo()
+	{
+		Level();
+		CameraShake[] cameras = { Engine.Load<CameraShake>("Main Camera"), Engine.Load<CameraShake>("GUI Camera") };
+		GameObject prefab = Engine.Prefab("Hippo");
+		prefab.AddComponent<Collider>();
+		prefab.AddComponent<Rigidbody>();
+		prefab.AddComponent<AudioSource>();
+		Hippo hippoPrefab = prefab.AddComponent<Hippo>();
+		hippoPrefab.EarthQuickSound = Clip("quake");
+		hippoPrefab.JumpSound = Clip("jump");
+		GameObject model = Engine.Prefab("Model");
+		model.AddComponent<Animator>();
+		model.transform.parent = prefab.transform;
+		Hippo hippo = Object.Instantiate(hippoPrefab, Vector3.zero, Quaternion.identity);
+		AudioSource audio = hippo.GetComponent<AudioSource>();
+		Animator animator = hippo.GetComponentInChildren<Animator>();
+		Engine.Run(0.2f);
+		Assert.Equal(new[] { "JumpForward" }, animator.triggers);
+
+		Engine.Collide(hippo.gameObject, Solid("Ground"));
+		Assert.True(hippo.GetComponent<Rigidbody>().isKinematic);
+		Assert.Equal("quake", audio.played.Single().name);
+		Assert.All(cameras, c => Assert.True(c.isStartShake));
+		PlayerPrefs.SetInt("SoundsActive", 0);
+		Engine.Run(2.1f);
+		Assert.Equal(new[] { "JumpForward", "RolleForwerd1" }, animator.triggers);
+		Assert.True(hippo.transform.position.z < 0);
+		Engine.Run(2);
+		Assert.Single(audio.played);
+		Assert.Equal(5, manager.totlCoinSoFarCollected);
 	}
 
 	[Fact]
