@@ -34,21 +34,18 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Collider thisCollider;
 		public Collider otherCollider;
 	}
 
 	public class Collision
 	{
 		public readonly Collider collider;
-		public readonly GameObject gameObject;
 		public readonly ContactPoint[] contacts;
 
-		internal Collision(Collider other, Collider self)
+		internal Collision(Collider other)
 		{
 			collider = other;
-			gameObject = other.gameObject;
-			contacts = new[] { new ContactPoint { thisCollider = self, otherCollider = other } };
+			contacts = new[] { new ContactPoint { otherCollider = other } };
 		}
 	}
 
