@@ -36,9 +36,9 @@ public class ItemsCollecter : MonoBehaviour
 		if (Attribute)
 		{
 			
-			// TemVAl sums gains since the last reset. Each catch raises ItemGain with that sum and
-			// clears it 0.3 s later. For example, two 1-coin catches 0.1 s apart raise 1, then 2.
-			TemVAl += Attribute.CoinGain;
+			// Each catch raises ItemGain with its own gain. For example, two 1-coin catches 0.1 s
+			// apart raise 1, then 1.
+			TemVAl = Attribute.CoinGain;
             isFireEvent = true;
             StartCoroutine (moniterCoins() );
             if(Attribute.messageCollected!=string.Empty)

@@ -81,6 +81,10 @@ public class GameTests : SceneTest
 		Assert.Equal(1, manager.collectedItems.Find(c => c.tag == "Bird").Count);
 		Assert.Equal(3, manager.totlCoinSoFarCollected);
 		Assert.Equal(2, basket.GetComponent<AudioSource>().played.Count);
+
+		Engine.Collide(basket.gameObject, Item("Cake", 1).gameObject);
+		Engine.Collide(basket.gameObject, Item("Cake", 1).gameObject);
+		Assert.Equal(5, manager.totlCoinSoFarCollected);
 	}
 
 	[Fact]
