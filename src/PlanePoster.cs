@@ -34,7 +34,8 @@ public class PlanePoster : MonoBehaviour
     void Start()
     {
         // isDownlodingIMage is also the retry gate. Update restarts a failed load only while it is
-        // true, then clears it so one retry runs at a time.
+        // true, then clears it so one retry runs at a time; a failed load opens it again a frame
+        // or more later, after Update has cleared it.
         isDownlodingIMage = true;
         StartCoroutine(GetAppIds());
     }
@@ -80,8 +81,8 @@ public class PlanePoster : MonoBehaviour
             isLoadingIDError = true;
             NextIDTry = Time.time + connectionRefresTime;
             print("Error");
-            isDownlodingIMage = true;
             yield return null;
+            isDownlodingIMage = true;
         }
         else
         {
@@ -130,8 +131,8 @@ public class PlanePoster : MonoBehaviour
             isLoadingImageError = true;
             nextImagTry = Time.time + connectionRefresTime;
             isStartChanging = false;
-            isDownlodingIMage = true;
             yield return null;
+            isDownlodingIMage = true;
         }
         else
         {

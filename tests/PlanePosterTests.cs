@@ -54,21 +54,31 @@ public class PlanePosterTests : SceneTest, IDisposable
 		Assert.Equal(File.ReadAllBytes(Path.Combine(posters, "com.example.beta.png")), Shown(poster));
 		Engine.Run(4.5f);
 		Assert.Equal(alpha, Shown(poster));
+
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Engine.Run(8);
+		Assert.Equal(alpha, Shown(poster));
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Engine.Run(2.1f);
+		Assert.Equal(File.ReadAllBytes(Path.Combine(posters, "com.example.beta.png")), Shown(poster));
 	}
 
 	[Fact]
-	public void NothingIsRequestedWhileUnreachableAndAnEmptyListLoadsNothing()
+	public void NothingIsRequestedWhileUnreachableTheRetriesGoOnUntilReachableAndAnEmptyListLoadsNothing()
 	{
 		server = AdServer.Start(port, posters);
 		Application.internetReachability = NetworkReachability.NotReachable;
 		PlanePoster poster = Poster();
 		Engine.Run(5);
 		Assert.Null(Shown(poster));
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Engine.Run(3);
+		Assert.Equal(File.ReadAllBytes(Path.Combine(posters, "com.example.alpha.png")), Shown(poster));
 
 		server.StopAsync().GetAwaiter().GetResult();
 		server = AdServer.Start(port, Directory.CreateTempSubdirectory().FullName);
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		PlanePoster bare = Poster();
 		Engine.Run(5);
-		Assert.Null(Shown(poster));
+		Assert.Null(Shown(bare));
 	}
 }
