@@ -122,6 +122,7 @@ public class MyRandomSystem : MonoBehaviour {
 				return Sf;
 			}else{
 				isStart=true;
+				LoopCount=0;
 				return Sf;
 			}
 
@@ -243,7 +244,8 @@ public class MyRandomSystem : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// Returns NoRandomNumbers different values from [f, t); e.g. (0, 5, 3) gives three of 0–4.
+    /// Returns NoRandomNumbers values from [f, t); e.g. (0, 5, 3) gives three of 0–4. They differ
+    /// unless 15 draws in a row hit values already chosen: the 16th is then taken anyway.
     /// </summary>
     public static List<int> GetUniqueRandomInRange(int f, int t, int NoRandomNumbers)
     {
@@ -269,6 +271,8 @@ public class MyRandomSystem : MonoBehaviour {
             if (maxLoop > 15)
             {
                 Randomlist.Add(RanDom);
+                CurrentCount++;
+                maxLoop = 0;
             }
 
 
@@ -399,7 +403,8 @@ public class MyRandomSystem : MonoBehaviour {
 	public static int GetRandomNumber(int f,int t,int ContinuesNoTime,string varibale){
 		
 		// A match with the name's previous value is kept only while its Count is at most
-		// ContinuesNoTime, otherwise rerolled; after 10 tries any draw is taken.
+		// ContinuesNoTime, otherwise rerolled; after 10 tries any draw is taken. A new value
+		// restarts Count at 1, so with ContinuesNoTime 1 a value comes at most twice in a row.
 		if(f==t)
 			return t;
 	
@@ -435,9 +440,9 @@ public class MyRandomSystem : MonoBehaviour {
 				continue;
 			}
 			isCanRund=true;
+			HoldRendomSettings.Where(m=>m.lastValue!=ranNo && m.varibale==varibale).ToList().ForEach(m=>m.Count=0);
 			FilddVal.lastValue=ranNo;
             FilddVal.Count++;
-			HoldRendomSettings.Where(m=>m.lastValue!=ranNo && m.varibale==varibale).ToList().ForEach(m=>m.Count=0);
 			return ranNo;
 		}
 		return f;
@@ -459,11 +464,12 @@ public class MyRandomSystem : MonoBehaviour {
             return t;
 
         int ranNo = UnityEngine.Random.Range(f, t);
-        // Drawing RequiredNo resets its counter.
+        // Drawing RequiredNo resets its counter and returns it, as a forced RequiredNo is returned.
         if (RequiredNo == ranNo)
         {
             RequiredNoList.RemoveAll(m => m.Number == RequiredNo && m.variableName == varibale);
-
+            HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().ForEach(m => m.Count = 0);
+            return ranNo;
         }
         else if (RequiredNoList.Exists(m => m.Number == RequiredNo && m.variableName == varibale))
         {
@@ -526,9 +532,9 @@ public class MyRandomSystem : MonoBehaviour {
                 continue;
             }
             isCanRund = true;
+            HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().ForEach(m => m.Count = 0);
             FilddVal.lastValue = ranNo;
             FilddVal.Count++;
-            HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().ForEach(m => m.Count = 0);
             return ranNo;
         }
         
@@ -575,9 +581,9 @@ public class MyRandomSystem : MonoBehaviour {
 				continue;
 			}
 			isCanRund=true;
+			HoldRendomSettingsFloat.Where(m=>m.Fvalue!=ranNo && m.varibale==varibale).ToList().ForEach(m=>m.Count=0);
 			FilddVal.Fvalue=ranNo;
             FilddVal.Count++;
-			HoldRendomSettingsFloat.Where(m=>m.Fvalue!=ranNo && m.varibale==varibale).ToList().ForEach(m=>m.Count=0);
 			return ranNo;
 		}
 		

@@ -22,10 +22,16 @@ public class MyRandomSystemTests : SceneTest
 		List<int> noRepeat = Enumerable.Range(0, 30).Select(i => MyRandomSystem.GetRandomNumber(0, 2, 0, "row")).ToList();
 		Assert.All(noRepeat.Zip(noRepeat.Skip(1)), p => Assert.NotEqual(p.First, p.Second));
 		Assert.Contains(7, Enumerable.Range(0, 4).Select(i => MyRandomSystem.GetRandomNumber(0, 100, 5, "req", 7, 3)));
+		List<int> required = Enumerable.Range(0, 60).Select(i => MyRandomSystem.GetRandomNumber(0, 10, 5, "gap", 7, 2)).ToList();
+		Assert.All(Enumerable.Range(0, 58), i => Assert.Contains(7, required.GetRange(i, 3)));
+		List<int> pairs = Enumerable.Range(0, 40).Select(i => MyRandomSystem.GetRandomNumber(0, 2, 1, "pair")).ToList();
+		Assert.True(pairs.Zip(pairs.Skip(1)).Count(p => p.First == p.Second) > 1);
+		Assert.All(Enumerable.Range(0, 38), i => Assert.Equal(2, pairs.GetRange(i, 3).Distinct().Count()));
 
 		List<int> unique = MyRandomSystem.GetUniqueRandomInRange(0, 5, 3);
 		Assert.Equal(3, unique.Distinct().Count());
 		Assert.Empty(MyRandomSystem.GetUniqueRandomInRange(0, 2, 3));
+		Assert.All(Enumerable.Range(0, 20).Select(i => MyRandomSystem.GetUniqueRandomInRange(0, 10, 10)), l => Assert.Equal(10, l.Count));
 		Assert.Equal(new[] { 0, 1, 2, 0 }, Enumerable.Range(0, 4).Select(i => MyRandomSystem.SequenceNext(0, 3, "seq")));
 
 		MyRandomSystem.setFlotValue(1, "speed");
