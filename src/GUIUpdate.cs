@@ -39,6 +39,7 @@ public class GUIUpdate : MonoBehaviour
 		MyEventDelegate.onCoinSpawnIndicator-=new MyEventDelegate.coinSpawnIndicatorDelegate(coinSpawnIndeCater);
 		MyEventDelegate.onScoreFlash-=new MyEventDelegate.ScoreFlashEventDelegate(HandleEventDelegateonScoreFlash);
         MyEventDelegate.onItemCollectedType-=new MyEventDelegate.CollectedItemTypeDelegate(HandleEventDelegateonItemCollectedType);
+        MyEventDelegate.onGameover-=new MyEventDelegate.GameOverDelegate(HandlGameOver);
 	}
 
     void HandleEventDelegateonItemCollectedType(string tag)

@@ -66,6 +66,7 @@ public class GoodBirdScript : MonoBehaviour
                 // plays its destroy sound and effect.
                 if (contact.otherCollider.GetComponent<EnemieScript>()) contact.otherCollider.GetComponent<EnemieScript>().enabled=false;
 				StartCoroutine(destroyerCoins(contact.otherCollider));
+				break;
 			}
 			
 		}
@@ -74,7 +75,7 @@ public class GoodBirdScript : MonoBehaviour
 	IEnumerator destroyerCoins(Collider c)
 	{
 		yield return new WaitForSeconds(Random.Range(0.5f,1.5f));
-		if (c.GetComponent<Rigidbody>())
+		if (c && c.GetComponent<Rigidbody>())
 		{
 			if(CoinDestroyerPartical){
 
