@@ -51,7 +51,8 @@ public class PlanePosterTests : SceneTest, IDisposable
 		Engine.Run(2);
 		Assert.Equal(alpha, Shown(poster));
 		Engine.Run(1.5f);
-		Assert.Equal(File.ReadAllBytes(Path.Combine(posters, "com.example.beta.png")), Shown(poster));
+		byte[] beta = File.ReadAllBytes(Path.Combine(posters, "com.example.beta.png"));
+		Assert.Equal(beta, Shown(poster));
 		Engine.Run(4.5f);
 		Assert.Equal(alpha, Shown(poster));
 
@@ -60,7 +61,7 @@ public class PlanePosterTests : SceneTest, IDisposable
 		Assert.Equal(alpha, Shown(poster));
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Engine.Run(2.1f);
-		Assert.Equal(File.ReadAllBytes(Path.Combine(posters, "com.example.beta.png")), Shown(poster));
+		Assert.Equal(beta, Shown(poster));
 	}
 
 	[Fact]
