@@ -14,7 +14,7 @@ public class CameraShake : MonoBehaviour {
 		this.tempShake = this.shake;
 		if (camTransform == null)
 		{
-			camTransform = GetComponent(typeof(Transform)) as Transform;
+			camTransform = GetComponent<Transform>();
 		}    
 	}
 

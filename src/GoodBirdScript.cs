@@ -79,8 +79,7 @@ public class GoodBirdScript : MonoBehaviour
 		{
 			if(CoinDestroyerPartical){
 
-				GameObject O=Instantiate(CoinDestroyerPartical,c.transform.position,Quaternion.identity) as GameObject;
-				ParticalList.Add(O);
+				ParticalList.Add(Instantiate(CoinDestroyerPartical,c.transform.position,Quaternion.identity));
 			}		
 			// Knocks the item along negative z with a random force of roughly 250 to 300 instead
 			// of destroying it.

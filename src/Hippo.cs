@@ -24,7 +24,7 @@ public class Hippo : MonoBehaviour {
 	{
 		StartCoroutine(JumpHippo());
 		// Collects the CameraShake components present at start; ones added later are not shaken.
-		CS = FindObjectsOfType<CameraShake> ().OfType<CameraShake> ().ToList ();
+		CS = FindObjectsOfType<CameraShake> ().ToList ();
 	}
 	IEnumerator JumpHippo(){
         

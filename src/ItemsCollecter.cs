@@ -48,8 +48,7 @@ public class ItemsCollecter : MonoBehaviour
 			// Collect sounds follow SoundsActive, as every other sound effect does.
 			if (PlayerPrefs.GetInt("SoundsActive",1)==1 && Attribute.CollectSound)
 			{
-				AudioClip c  =Attribute.CollectSound;
-				GetComponent<AudioSource>().PlayOneShot(c);
+				GetComponent<AudioSource>().PlayOneShot(Attribute.CollectSound);
 				
 			}
 			SpawnManager.instance.starTotl += Attribute.StarValues;

@@ -93,10 +93,9 @@ public class PlanePoster : MonoBehaviour
             if (www.error == null)
             {
                 isDownlodingIMage = false;
-                string idslist = www.text;
                 // Empty entries are dropped, so "a,,b," gives two IDs. The first ID is loaded
                 // first.
-                Ides = idslist.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+                Ides = www.text.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                 if (Ides.Length > 0)
                 {
                     nextAppID = Ides[0];

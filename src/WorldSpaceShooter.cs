@@ -24,7 +24,7 @@ public class WorldSpaceShooter : MonoBehaviour {
 
             yield return new WaitForEndOfFrame();
                 
-            WorldSpaceMessagesCSharp c = Instantiate(projectile, transform.position, transform.rotation) as WorldSpaceMessagesCSharp;
+            WorldSpaceMessagesCSharp c = Instantiate(projectile, transform.position, transform.rotation);
             // Parented so each spawned message moves with this object.
             c.gameObject.transform.parent = this.transform;
 

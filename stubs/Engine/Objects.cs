@@ -66,7 +66,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponentInChildren<T>() => GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 
 		public void SetActive(bool value)
@@ -87,7 +86,6 @@ namespace UnityEngine
 		public Transform transform => go.transform;
 		public string tag => go.tag;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
 	}
