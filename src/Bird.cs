@@ -5,11 +5,11 @@ public class Bird : MonoBehaviour
 {
 	private bool isAnimationPlaying;
 	private bool isDecrease;
-	private int cnannelNo;
+	private int channelNo;
 	private float Persen;
-	private float nexAnimatioCheck;
+	private float nextAnimationCheck;
 
-	private float nextIdelChangeTime = 100;
+	private float nextIdleChangeTime = 100;
 	public float minInterval=5f;//Min
 	public float maxIntercal=15f;//Max
 	void Start()
@@ -42,7 +42,7 @@ public class Bird : MonoBehaviour
 		
 		int Val=Random.Range(0,3);
 
-		nextIdelChangeTime = Random.Range(5f,10f) + Time.time;
+		nextIdleChangeTime = Random.Range(5f,10f) + Time.time;
         GetComponent<Rigidbody>().freezeRotation=true;
 	}
 	void OnCollisionStay(Collision collisionInfo)

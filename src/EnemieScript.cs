@@ -8,7 +8,7 @@ public class EnemieScript : MonoBehaviour
 	[HideInInspector]
 	public GameObject Parical;
 
-	float DestriyTime;
+	float DestroyTime;
 	bool stop;
 	
 	public static EnemieScript instance;
@@ -18,7 +18,7 @@ public class EnemieScript : MonoBehaviour
 	void Start () 
 	{
 		// The enemy lives five seconds from Start, then Update removes it.
-		DestriyTime = 5 + Time.time;
+		DestroyTime = 5 + Time.time;
 		instance=this;
 		transform.rotation =  Quaternion.Euler(new Vector3(0,180,0));
 	}
@@ -28,7 +28,7 @@ public class EnemieScript : MonoBehaviour
 	{
 		if(stop)return;
 
-		if(DestriyTime<Time.time)
+		if(DestroyTime<Time.time)
 		{
 			if (Parical != null)
 			{

@@ -9,7 +9,7 @@ public class GoodBirdScript : MonoBehaviour
 	[HideInInspector]
 	public GameObject Parical;
 
-	float DestriyTime;
+	float DestroyTime;
 	bool stop;
 
 	public static GoodBirdScript instance;
@@ -18,7 +18,7 @@ public class GoodBirdScript : MonoBehaviour
 	List<GameObject> ParticalList=new List<GameObject>();
 	void Start () 
 	{
-		DestriyTime = 5 + Time.time;
+		DestroyTime = 5 + Time.time;
 		instance=this;
 	}
 	
@@ -27,7 +27,7 @@ public class GoodBirdScript : MonoBehaviour
 	{
 		if(stop)return;
 
-		if(DestriyTime<Time.time)
+		if(DestroyTime<Time.time)
 		{
 			if (Parical != null)
 			{

@@ -6,25 +6,25 @@ using System.Collections.Generic;
 public class Hippo : MonoBehaviour {
 	[HideInInspector]
 	public bool isStartingMoving;
-	float nextMOve;
+	float nextMove;
 	public float MoveSpeed=3;
 	public float radius = 5.0F;
 	public AudioClip EarthQuickSound , JumpSound;
 	Vector3 JumpVector;
 	bool isStartJump;
-	private List<CameraShake> CS = new List<CameraShake> ();
+	private List<CameraShake> cameraShakes = new List<CameraShake> ();
 	public float power=6;
 	public float shakeAmount=0.45f;
 	public float shake =  0.8f ;
 	bool isStartShake;
-	bool isStartFinealJump;
+	bool isStartFinalJump;
 	float JumpHeight = 5;
 	float speed =  8.0f;
 	void Start()
 	{
 		StartCoroutine(JumpHippo());
 		// Collects the CameraShake components present at start; ones added later are not shaken.
-		CS = FindObjectsOfType<CameraShake> ().ToList ();
+		cameraShakes = FindObjectsOfType<CameraShake> ().ToList ();
 	}
 	IEnumerator JumpHippo(){
         
@@ -44,7 +44,7 @@ public class Hippo : MonoBehaviour {
 	{
 		if(isStartingMoving)
 			GetComponent<Rigidbody>().MovePosition(transform.position + (new Vector3 (0,0,MoveSpeed)) * Time.deltaTime);
-		if(isStartFinealJump)
+		if(isStartFinalJump)
 		{
 			Vector3 jumpmove = -transform.forward * speed * Time.deltaTime;
 			jumpmove += JumpVector*Time.deltaTime;
@@ -65,7 +65,7 @@ public class Hippo : MonoBehaviour {
 			GetComponent<Rigidbody>().isKinematic=true;
 			if(PlayerPrefs.GetInt("SoundsActive",1)==1)
 				GetComponent<AudioSource>().PlayOneShot(EarthQuickSound);
-			foreach(CameraShake cam in CS)
+			foreach(CameraShake cam in cameraShakes)
 			{
 				cam.shakeAmount=shakeAmount;
 				cam.shake=shake;
@@ -78,7 +78,7 @@ public class Hippo : MonoBehaviour {
 	IEnumerator StartTheJump(){
 		// Two seconds after landing the roll jump starts; two seconds later comes the jump sound.
 		yield return new WaitForSeconds(2);
-		isStartFinealJump=true;
+		isStartFinalJump=true;
 		JumpVector.y=JumpHeight;
 		GetComponentInChildren<Animator>().SetTrigger("RolleForwerd1");
 		yield return new WaitForSeconds(2);

@@ -34,7 +34,7 @@ public class ItemsAttribute : MonoBehaviour
     void OnEnable()
     {
         items.Add(gameObject);
-        StartCoroutine(ChangeCollistion());
+        StartCoroutine(ChangeCollision());
         StartCoroutine(spawnPartical());
     }
 
@@ -64,7 +64,7 @@ public class ItemsAttribute : MonoBehaviour
             isFinishPlaySound = true;
         }
     }
-    IEnumerator ChangeCollistion()
+    IEnumerator ChangeCollision()
     {
         yield return new WaitForSeconds(1f);
         if(GetComponent<Rigidbody>())

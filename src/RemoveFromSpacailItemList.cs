@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RemoveFromSpacailItemList : MonoBehaviour 
 {
-    bool isFirstCollistionFinished;
+    bool isFirstCollisionFinished;
 	// Use this for initialization
 	void Start () 
     {
@@ -17,7 +17,7 @@ public class RemoveFromSpacailItemList : MonoBehaviour
 	void OnCollisionEnter(Collision collision)
 	{
         // On any collision, removes this object from SpacialItemSpawner's list if it is there.
-        if (!isFirstCollistionFinished && SpacialItemSpawner.Instance.ItemsInList.Exists(m=>m==gameObject))
+        if (!isFirstCollisionFinished && SpacialItemSpawner.Instance.ItemsInList.Exists(m=>m==gameObject))
         {
             SpacialItemSpawner.Instance.ItemsInList.Remove(gameObject);
         }
