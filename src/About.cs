@@ -32,13 +32,13 @@ public class About : MonoBehaviour {
     }
 	
 	public float patchVersion(){
-		float ss = 112.1f;
+		float minVersion = 112.1f;
 		
 		// Gives the larger of the two: 112.3 is returned as is, while 111.9 gives 112.1.
-		if(ss< verQualatra) {
+		if(minVersion< verQualatra) {
 			//make sure it always have latest version. Because 1 dot is not sure
 			return verQualatra;
-		}else { return ss; }
+		}else { return minVersion; }
 	}
 	
 	/// <summary>

@@ -15,7 +15,7 @@ public class GUIUpdate : MonoBehaviour
 	public Camera MainCamera;
 	
 	public GameObject Partical;
-	float nextDisbaleCoinLabel;
+	float nextDisableCoinLabel;
 	
     bool isGameOver;
 	/// <summary>
@@ -24,22 +24,22 @@ public class GUIUpdate : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		MyEventDelegate.onGainTotal+=new MyEventDelegate.UpdateGainTotlaDelegate(gainTotl);
+		MyEventDelegate.onGainTotal+=new MyEventDelegate.UpdateGainTotlaDelegate(gainTotal);
 		MyEventDelegate.onItemGain+=new MyEventDelegate.UpdateItemGainDelegate(ItemsGain);
-		MyEventDelegate.onCoinSpawnIndicator+=new MyEventDelegate.coinSpawnIndicatorDelegate(coinSpawnIndeCater);
+		MyEventDelegate.onCoinSpawnIndicator+=new MyEventDelegate.coinSpawnIndicatorDelegate(coinSpawnIndicator);
 		MyEventDelegate.onScoreFlash+=new MyEventDelegate.ScoreFlashEventDelegate(HandleEventDelegateonScoreFlash);
         MyEventDelegate.onItemCollectedType += new MyEventDelegate.CollectedItemTypeDelegate(HandleEventDelegateonItemCollectedType);
-        MyEventDelegate.onGameover+=new MyEventDelegate.GameOverDelegate(HandlGameOver);
+        MyEventDelegate.onGameover+=new MyEventDelegate.GameOverDelegate(HandleGameOver);
 	}
 
 	void OnDisable()
 	{
-		MyEventDelegate.onGainTotal-=new MyEventDelegate.UpdateGainTotlaDelegate(gainTotl);
+		MyEventDelegate.onGainTotal-=new MyEventDelegate.UpdateGainTotlaDelegate(gainTotal);
 		MyEventDelegate.onItemGain-=new MyEventDelegate.UpdateItemGainDelegate(ItemsGain);
-		MyEventDelegate.onCoinSpawnIndicator-=new MyEventDelegate.coinSpawnIndicatorDelegate(coinSpawnIndeCater);
+		MyEventDelegate.onCoinSpawnIndicator-=new MyEventDelegate.coinSpawnIndicatorDelegate(coinSpawnIndicator);
 		MyEventDelegate.onScoreFlash-=new MyEventDelegate.ScoreFlashEventDelegate(HandleEventDelegateonScoreFlash);
         MyEventDelegate.onItemCollectedType-=new MyEventDelegate.CollectedItemTypeDelegate(HandleEventDelegateonItemCollectedType);
-        MyEventDelegate.onGameover-=new MyEventDelegate.GameOverDelegate(HandlGameOver);
+        MyEventDelegate.onGameover-=new MyEventDelegate.GameOverDelegate(HandleGameOver);
 	}
 
     void HandleEventDelegateonItemCollectedType(string tag)
@@ -64,7 +64,7 @@ public class GUIUpdate : MonoBehaviour
         ItemsList[index].text = CI.DisplayName + "    " + _CI.Count + "/" + CI.Required;
     }
 
-    void HandlGameOver()
+    void HandleGameOver()
     {
         isGameOver = true;
     }
@@ -87,7 +87,7 @@ public class GUIUpdate : MonoBehaviour
 	 void Update () 
 	{
         if (isGameOver) return;
-        if (Time.time > nextDisbaleCoinLabel)
+        if (Time.time > nextDisableCoinLabel)
         {
 
         }
@@ -97,7 +97,7 @@ public class GUIUpdate : MonoBehaviour
 		
 	}
 	
-	void gainTotl(int value)
+	void gainTotal(int value)
 	{
 		CurrentCoinsLable.text=value.ToString();
 	}
@@ -105,7 +105,7 @@ public class GUIUpdate : MonoBehaviour
 	void  ItemsGain ( int value   )
 	{
 		MyEventDelegate.FlashScoreMessage("+ "+value.ToString());
-		nextDisbaleCoinLabel = Time.time + 3f;
+		nextDisableCoinLabel = Time.time + 3f;
 
         // Shows the running total against the target, for example "12 / 50".
         CollectedCoins.text = SpawnManager.instance.totlCoinSoFarCollected.ToString() + " / " + SpawnManager.instance.CoinsToCollect.ToString();
@@ -125,7 +125,7 @@ public class GUIUpdate : MonoBehaviour
 		
 	}
 
-	void coinSpawnIndeCater(int value)
+	void coinSpawnIndicator(int value)
 	{
        
 	}

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 public class ItemsCollecter : MonoBehaviour 
 {
-	private int TemVAl;
+	private int pendingGain;
     bool isFireEvent;
 	
 
@@ -38,9 +38,9 @@ public class ItemsCollecter : MonoBehaviour
 			
 			// Each catch raises ItemGain with its own gain. For example, two 1-coin catches 0.1 s
 			// apart raise 1, then 1.
-			TemVAl = Attribute.CoinGain;
+			pendingGain = Attribute.CoinGain;
             isFireEvent = true;
-            StartCoroutine (moniterCoins() );
+            StartCoroutine (monitorCoins() );
             if(Attribute.messageCollected!=string.Empty)
             {
             MyEventDelegate.FlashScoreMessage(Attribute.messageCollected); 
@@ -77,16 +77,16 @@ public class ItemsCollecter : MonoBehaviour
 		Destroy(collision.collider.gameObject);
 		
 	}
-    public IEnumerator moniterCoins()
+    public IEnumerator monitorCoins()
     {
         if(!isFireEvent)yield return null;
 
         if (isFireEvent)
         {
-            MyEventDelegate.ItemGain(TemVAl);   
+            MyEventDelegate.ItemGain(pendingGain);   
             yield return new WaitForSeconds(0.3f);
             isFireEvent = false;
-            TemVAl = 0;
+            pendingGain = 0;
         }
        
     }

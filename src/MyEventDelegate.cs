@@ -7,7 +7,7 @@ using UnityEngine;
 public class MyEventDelegate : MonoBehaviour 
 {
 
-	public delegate void SpawnItemDelegate(Vector3 postion);
+	public delegate void SpawnItemDelegate(Vector3 position);
 	public static event SpawnItemDelegate onSpawnItems;
 
 	public delegate void UpdateItemGainDelegate(int value);
@@ -32,11 +32,11 @@ public class MyEventDelegate : MonoBehaviour
     public delegate void GameOverDelegate();
     public static event GameOverDelegate onGameover;
 
-    public static void SpawnItems(Vector3 postion)
+    public static void SpawnItems(Vector3 position)
     {
         if (onSpawnItems != null)
         {
-            onSpawnItems(postion);
+            onSpawnItems(position);
         }
     }
 
