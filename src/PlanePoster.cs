@@ -13,7 +13,7 @@ public class PlanePoster : MonoBehaviour
     public float connectionRefresTime=10;
 
     public string UserId = string.Empty;
-    string[] Ides;
+    string[] appIds;
 
     int currentIndex;
     Texture2D texture;
@@ -28,15 +28,15 @@ public class PlanePoster : MonoBehaviour
     bool isLoadingIDError;
     bool isLoadingImageError;
     float NextIDTry;
-    float nextImagTry;
-    bool isDownlodingIMage;
+    float nextImageTry;
+    bool isDownloadingImage;
     public bool isConnectedToInternet;
     void Start()
     {
-        // isDownlodingIMage is also the retry gate. Update restarts a failed load only while it is
+        // isDownloadingImage is also the retry gate. Update restarts a failed load only while it is
         // true, then clears it so one retry runs at a time; a failed load opens it again a frame
         // or more later, after Update has cleared it.
-        isDownlodingIMage = true;
+        isDownloadingImage = true;
         StartCoroutine(GetAppIds());
     }
 
@@ -45,19 +45,19 @@ public class PlanePoster : MonoBehaviour
         // An ID-list error blocks all fading and image loading until a retry succeeds.
         if (isLoadingIDError)
         {
-            if (NextIDTry < Time.time && isDownlodingIMage)
+            if (NextIDTry < Time.time && isDownloadingImage)
             {
                 StartCoroutine(GetAppIds());
-                isDownlodingIMage = false;
+                isDownloadingImage = false;
             }
             return;
         }
         if (isLoadingImageError)
         {
-            if (nextImagTry < Time.time && isDownlodingIMage)
+            if (nextImageTry < Time.time && isDownloadingImage)
             {
                 StartCoroutine(LoadImage());
-                isDownlodingIMage = false;
+                isDownloadingImage = false;
             }
             return;
         }
@@ -82,23 +82,23 @@ public class PlanePoster : MonoBehaviour
             NextIDTry = Time.time + connectionRefresTime;
             print("Error");
             yield return null;
-            isDownlodingIMage = true;
+            isDownloadingImage = true;
         }
         else
         {
-            isDownlodingIMage = true;
+            isDownloadingImage = true;
             string url =string.Format("http://ads.example/android/ad/appposter/appposter.pl?user_id={0}&app_id=YOUR_APP_ID",UserId);
             WWW www = new WWW(url);
             yield return www;
             if (www.error == null)
             {
-                isDownlodingIMage = false;
+                isDownloadingImage = false;
                 // Empty entries are dropped, so "a,,b," gives two IDs. The first ID is loaded
                 // first.
-                Ides = www.text.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
-                if (Ides.Length > 0)
+                appIds = www.text.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+                if (appIds.Length > 0)
                 {
-                    nextAppID = Ides[0];
+                    nextAppID = appIds[0];
                 }
                 else
                 {
@@ -116,7 +116,7 @@ public class PlanePoster : MonoBehaviour
                 isLoadingIDError = true;
                 NextIDTry = Time.time + connectionRefresTime;
                 print("Error");
-                isDownlodingIMage = true;
+                isDownloadingImage = true;
             }
         }
     }
@@ -128,21 +128,21 @@ public class PlanePoster : MonoBehaviour
         {
             isChangingTexture = false;
             isLoadingImageError = true;
-            nextImagTry = Time.time + connectionRefresTime;
+            nextImageTry = Time.time + connectionRefresTime;
             isStartChanging = false;
             yield return null;
-            isDownlodingIMage = true;
+            isDownloadingImage = true;
         }
         else
         {
-            isDownlodingIMage = true;
+            isDownloadingImage = true;
             string url =string.Format("http://ads.example/android/ad/appposter/{0}.png",nextAppID);
             WWW www = new WWW(url);
             yield return www;
 
             if (www.error == null)
             {
-                isDownlodingIMage = false;
+                isDownloadingImage = false;
                 print("Passed");
                 texture = www.texture;
                 // Starts the blend. Fading out moves _Blend toward 0 and sets the new texture as
@@ -158,9 +158,9 @@ public class PlanePoster : MonoBehaviour
             {
                 isChangingTexture = false;
                 isLoadingImageError = true;
-                nextImagTry = Time.time + connectionRefresTime;
+                nextImageTry = Time.time + connectionRefresTime;
                 isStartChanging = false;
-                isDownlodingIMage = true;
+                isDownloadingImage = true;
             }
         }
     }
@@ -212,11 +212,11 @@ public class PlanePoster : MonoBehaviour
                 currentIndex++;
                 
                 // Wraps to the first ID after the last. With three IDs, the order is 0, 1, 2, 0.
-                if (currentIndex > Ides.Length - 1)
+                if (currentIndex > appIds.Length - 1)
                 {
                     currentIndex = 0;
                 }
-                nextAppID = Ides[currentIndex];
+                nextAppID = appIds[currentIndex];
                 isStartChanging = true;
                 faidValue = 0;
             }
