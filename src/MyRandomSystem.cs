@@ -3,13 +3,13 @@ using System.Linq;
 using System.Collections.Generic;
 using System;
 /// <summary>
-/// Static random helpers that avoid repeats; per-name state stays in static lists until RandomRest
+/// Static random helpers that avoid repeats; per-name state stays in static lists until RandomReset
 /// clears it.
 /// </summary>
 public class MyRandomSystem : MonoBehaviour {
 	public static MyRandomSystem Instance;
 	public static int lastVal;
-	public static float lastFlot;
+	public static float lastFloat;
 	public static int LoopCount;
 	public List<clsRandomSettings> RandomSettings=new List<clsRandomSettings>();
 	public class clsFloatVAlues
@@ -21,7 +21,7 @@ public class MyRandomSystem : MonoBehaviour {
 	public static List<strSettings> HoldSettings=new List<strSettings>();
 	public static List<strHoldRandomSettings> HoldRendomSettings=new List<strHoldRandomSettings>();
 	public static List<strHoldRandomSettings> HoldRendomSettingsFloat=new List<strHoldRandomSettings>();
-	public static List<clsFloatVAlues> FlotValues=new List<clsFloatVAlues>();
+	public static List<clsFloatVAlues> FloatValues=new List<clsFloatVAlues>();
 	public static List<clsRequiredNo> RequiredNoList=new List<clsRequiredNo>();
 	/// <summary>
 	/// One record per band and level: when it may spawn again and how often it has spawned.
@@ -68,7 +68,7 @@ public class MyRandomSystem : MonoBehaviour {
     /// cooldown on this level. After 100 tries the current band is returned anyway. A band without
     /// a settings row for the level returns at once.
     /// </summary>
-    public static enumSpawnFrequent getFrequent(int levlNo)
+    public static enumSpawnFrequent getFrequent(int levelNo)
 	{
 		int randVal=UnityEngine.Random.Range(0,100);
 		bool isStart=false;
@@ -81,10 +81,10 @@ public class MyRandomSystem : MonoBehaviour {
 				print("Loop Count Hit");
 				return Sf;
 			}
-			clsRandomSettings fr=Instance.RandomSettings.Find(m=>m.requency==Sf && m.LevelNo==levlNo);
+			clsRandomSettings fr=Instance.RandomSettings.Find(m=>m.requency==Sf && m.LevelNo==levelNo);
 			if(fr!=null){
-				if(HoldSettings.Exists(m=>m.F==Sf && m.LevelNo==levlNo)){
-					strSettings temSettings=HoldSettings.Find(m=>m.F==Sf && m.LevelNo==levlNo);
+				if(HoldSettings.Exists(m=>m.F==Sf && m.LevelNo==levelNo)){
+					strSettings temSettings=HoldSettings.Find(m=>m.F==Sf && m.LevelNo==levelNo);
 
 					// MaxCanSpawn -1 means no limit.
 					if(fr.MaxCanSpawn!=-1 && fr.MaxCanSpawn<=temSettings.numberOfTimeSpawn ){
@@ -97,25 +97,25 @@ public class MyRandomSystem : MonoBehaviour {
 					}
 					// A band keeps records for one level only; other levels' records of it are
 					// dropped.
-					HoldSettings.RemoveAll(m=>(m.F==Sf && m.LevelNo!=levlNo));
+					HoldSettings.RemoveAll(m=>(m.F==Sf && m.LevelNo!=levelNo));
 
 						// Cooldown: nextDelay 3 at Time.time 10 blocks this band until 13.
 						temSettings.nextSpawnTime=Time.time+fr.nextDelay;
 					temSettings.numberOfTimeSpawn=temSettings.numberOfTimeSpawn+1;
-					temSettings.LevelNo=levlNo;                  
+					temSettings.LevelNo=levelNo;                  
 					isStart=true;
 					LoopCount=0;
 					return Sf;
 
 				}
-				HoldSettings.RemoveAll(m=>(m.F==Sf && m.LevelNo!=levlNo));
+				HoldSettings.RemoveAll(m=>(m.F==Sf && m.LevelNo!=levelNo));
 
 				// First pick of this band on this level: record one spawn and start its cooldown.
 				strSettings tempSettingsNew=new strSettings();
 				tempSettingsNew.F=Sf;
 				tempSettingsNew.nextSpawnTime=Time.time+fr.nextDelay;
 				tempSettingsNew.numberOfTimeSpawn=tempSettingsNew.numberOfTimeSpawn+1;
-				tempSettingsNew.LevelNo=levlNo;
+				tempSettingsNew.LevelNo=levelNo;
 				HoldSettings.Add(tempSettingsNew);
 				isStart=true;
 				LoopCount=0;
@@ -160,10 +160,10 @@ public class MyRandomSystem : MonoBehaviour {
 	/// <summary>
 	/// Forgets every remembered value, band cooldown, spawn count and required-number counter.
 	/// </summary>
-	public static void RandomRest(){
+	public static void RandomReset(){
 		HoldSettings.Clear();
 		HoldRendomSettings.Clear();
-        FlotValues.Clear();
+        FloatValues.Clear();
 		HoldRendomSettingsFloat.Clear();
 		RequiredNoList.Clear();
 		LoopCount=0;
@@ -217,7 +217,7 @@ public class MyRandomSystem : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Float Range includes t; lastFlot is shared by every caller of this overload.
+	/// Float Range includes t; lastFloat is shared by every caller of this overload.
 	/// </summary>
 	public static float GetRandomNumber(float f,float t)
 	{
@@ -230,12 +230,12 @@ public class MyRandomSystem : MonoBehaviour {
 			loopCount++;
 			if(loopCount>10){
 				isCanRund=true;
-				lastFlot = val;
+				lastFloat = val;
 				return val;
 			}
-			if(val!=lastFlot){
+			if(val!=lastFloat){
 				isCanRund=true;
-				lastFlot = val;
+				lastFloat = val;
 				return val;
 			}
 
@@ -259,18 +259,18 @@ public class MyRandomSystem : MonoBehaviour {
         int maxLoop = 0;
         while (CurrentCount < NoRandomNumbers)
         {
-            int RanDom = UnityEngine.Random.Range(f, t);
-            if (!Randomlist.Exists(m => m == RanDom))
+            int drawn = UnityEngine.Random.Range(f, t);
+            if (!Randomlist.Exists(m => m == drawn))
             {
                
-                Randomlist.Add(RanDom);
+                Randomlist.Add(drawn);
                 CurrentCount++;
                 maxLoop = 0;
             }
             maxLoop++;
             if (maxLoop > 15)
             {
-                Randomlist.Add(RanDom);
+                Randomlist.Add(drawn);
                 CurrentCount++;
                 maxLoop = 0;
             }
@@ -604,26 +604,26 @@ public class MyRandomSystem : MonoBehaviour {
 	}
 	#endregion
 
-	#region FlotValues
+	#region FloatValues
 	
 
 	/// <summary>
 	/// Adds or overwrites the float stored under this name.
 	/// </summary>
-	public static void setFlotValue(float val,string varibaleName){
-		clsFloatVAlues tfloat=FlotValues.Find(m=>m.varibaleName==varibaleName);
+	public static void setFloatValue(float val,string varibaleName){
+		clsFloatVAlues tfloat=FloatValues.Find(m=>m.varibaleName==varibaleName);
 		if(tfloat==null){
 			tfloat=new clsFloatVAlues();
 			tfloat.varibaleName=varibaleName;
 			tfloat.val=val;
-			FlotValues.Add(tfloat);
+			FloatValues.Add(tfloat);
 		}
 		else
 			tfloat.val=val;
 	}
 
 	public static float getFloatValue(string VariableName){
-		clsFloatVAlues tfloat=FlotValues.Find(m=>m.varibaleName==VariableName);
+		clsFloatVAlues tfloat=FloatValues.Find(m=>m.varibaleName==VariableName);
 		// Unknown names read as 0.
 		if(tfloat==null){
 			return 0;

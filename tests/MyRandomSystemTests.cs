@@ -34,11 +34,11 @@ public class MyRandomSystemTests : SceneTest
 		Assert.All(Enumerable.Range(0, 20).Select(i => MyRandomSystem.GetUniqueRandomInRange(0, 10, 10)), l => Assert.Equal(10, l.Count));
 		Assert.Equal(new[] { 0, 1, 2, 0 }, Enumerable.Range(0, 4).Select(i => MyRandomSystem.SequenceNext(0, 3, "seq")));
 
-		MyRandomSystem.setFlotValue(1, "speed");
-		MyRandomSystem.setFlotValue(2, "speed");
+		MyRandomSystem.setFloatValue(1, "speed");
+		MyRandomSystem.setFloatValue(2, "speed");
 		Assert.Equal(2, MyRandomSystem.getFloatValue("speed"));
 		Assert.Equal(0, MyRandomSystem.getFloatValue("unknown"));
-		MyRandomSystem.RandomRest();
+		MyRandomSystem.RandomReset();
 		Assert.Equal(0, MyRandomSystem.getFloatValue("speed"));
 	}
 
@@ -54,7 +54,7 @@ public class MyRandomSystemTests : SceneTest
 		Assert.Equal(0, MyRandomSystem.LoopCount);
 
 		system.RandomSettings.ForEach(s => { s.MaxCanSpawn = -1; s.nextDelay = 3; });
-		MyRandomSystem.RandomRest();
+		MyRandomSystem.RandomReset();
 		enumSpawnFrequent first = MyRandomSystem.getFrequent(1);
 		Assert.NotEqual(first, MyRandomSystem.getFrequent(1));
 		Assert.Equal(enumSpawnFrequent.Rare, MyRandomSystem.getFrequentRow(5));

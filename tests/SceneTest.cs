@@ -12,7 +12,7 @@ public abstract class SceneTest
 	{
 		Engine.Reset();
 		ScoreFlash.pushed.Clear();
-		MyRandomSystem.RandomRest();
+		MyRandomSystem.RandomReset();
 		UnityEngine.Random.InitState(7);
 	}
 
