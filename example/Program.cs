@@ -88,7 +88,7 @@ SpawnManager manager = Engine.Load<SpawnManager>("SpawnManager", m =>
 	m.Items.Add(new Item { SpawnItem = rain, SpawningFrequency = Common.enumRarity.Rare });
 	m.Items.Add(new Item { SpawnItem = Thrown("diamond", 5, "A diamond!", string.Empty, 3), SpawningFrequency = Common.enumRarity.VeryRare });
 });
-Engine.Load<SpacialItemSpawner>("SpacialItemSpawner", s => s.SpawnIntervel = 4);
+Engine.Load<SpacialItemSpawner>("SpacialItemSpawner", s => s.SpawnInterval = 4);
 
 ItemsCollecter basket = Engine.Load<ItemsCollecter>("Basket", b =>
 {

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 /// <summary>
 /// Keeps one special item (enemy, good bird, hippo, bird) in play: while the level is not finished
 /// and ItemsInList holds no live object, it drops a random RefereneObject.SpacailItems entry at a
-/// random spawn point every SpawnIntervel seconds. RemoveFromSpacailItemList frees the slot on landing.
+/// random spawn point every SpawnInterval seconds. RemoveFromSpacailItemList frees the slot on landing.
 /// </summary>
 public class SpacialItemSpawner : MonoBehaviour
 {
 	public static SpacialItemSpawner Instance;
 	public List<GameObject> ItemsInList = new List<GameObject>();
-	public float SpawnIntervel = 3;
+	public float SpawnInterval = 3;
 
 	void Awake()
 	{
@@ -27,7 +27,7 @@ public class SpacialItemSpawner : MonoBehaviour
 	{
 		while (true)
 		{
-			yield return new WaitForSeconds(SpawnIntervel);
+			yield return new WaitForSeconds(SpawnInterval);
 			if (SpawnManager.instance.isGameFinish) yield break;
 			ItemsInList.RemoveAll(m => m == null);
 			if (ItemsInList.Count > 0) continue;

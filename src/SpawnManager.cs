@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Keeps the level's targets and score, finishes the level once they are met, and until then
-/// throws an item of the band MyRandomSystem.getFrequent picks every SpawnIntervel seconds.
+/// throws an item of the band MyRandomSystem.getFrequent picks every SpawnInterval seconds.
 /// Its OnEnable must run before GUIUpdate's: the HUD reads the total in the same ItemGain raise.
 /// </summary>
 public class SpawnManager : MonoBehaviour
@@ -19,7 +19,7 @@ public class SpawnManager : MonoBehaviour
 	public float starTotl;
 	public bool isGameFinish;
 	public int LevelNo = 1;
-	public float SpawnIntervel = 1;
+	public float SpawnInterval = 1;
 	public float ThrowSpeed = 300;
 
 	void Awake()
@@ -81,7 +81,7 @@ public class SpawnManager : MonoBehaviour
 	{
 		while (true)
 		{
-			yield return new WaitForSeconds(SpawnIntervel);
+			yield return new WaitForSeconds(SpawnInterval);
 			if (isGameFinish) yield break;
 			// Common.enumRarity and enumSpawnFrequent share their order.
 			Common.enumRarity band = (Common.enumRarity)MyRandomSystem.getFrequent(LevelNo);

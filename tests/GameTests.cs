@@ -195,7 +195,7 @@ public class GameTests : SceneTest
 		special.AddComponent<Collider>();
 		special.AddComponent<RemoveFromSpacailItemList>();
 		reference.SpacailItems.Add(special);
-		SpacialItemSpawner spawner = Engine.Load<SpacialItemSpawner>("SpacialItemSpawner", s => s.SpawnIntervel = 1);
+		SpacialItemSpawner spawner = Engine.Load<SpacialItemSpawner>("SpacialItemSpawner", s => s.SpawnInterval = 1);
 		Engine.Run(3.5f);
 		Assert.Equal(1, Count("Special"));
 		GameObject first = spawner.ItemsInList.Single();
